@@ -33,6 +33,7 @@ public class BoundaryScript : MonoBehaviour {
         lengthsInStringArrayInt = PersistanceControl.control.levelLenghtsJag[PersistanceControl.control.currentLevel - 1];
 
         height = heightsInStringArrayInt[phase];
+        PersistanceControl.control.currentHeight = height;
         length = lengthsInStringArrayInt[phase];
 		
 		    

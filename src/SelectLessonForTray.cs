@@ -44,17 +44,17 @@ public class SelectLessonForTray : TouchHandler {
 				locked = true;
 			}
 			
-			// Every object tagged PurchaseableBike must carry a SelectLesson component. Selected
+			// Every object tagged PurchaseableBike must carry a SelectLessonForTray component. Selected
 			// is applied after Available, so the chosen bike wins.
 			purchaseableBikes = GameObject.FindGameObjectsWithTag("PurchaseableBike");
 			foreach(GameObject bike in purchaseableBikes)
 			{
-				if(bike.GetComponent<SelectLesson>().locked == false)
+				if(bike.GetComponent<SelectLessonForTray>().locked == false)
 				{
 					bike.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("BikeBackGrounds/Available");
 				}
 				
-				if(bike.GetComponent<SelectLesson>().level == PersistanceControl.control.selectedCharacter)
+				if(bike.GetComponent<SelectLessonForTray>().level == PersistanceControl.control.selectedCharacter)
 				{
 					bike.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("BikeBackGrounds/Selected");
 				}
@@ -199,7 +199,7 @@ public class SelectLessonForTray : TouchHandler {
 					// Selected.
 					foreach(GameObject bike in purchaseableBikes)
 					{
-						if(bike.GetComponent<SelectLesson>().locked == false)
+						if(bike.GetComponent<SelectLessonForTray>().locked == false)
 						{
 							bike.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("BikeBackGrounds/Available");
 						}
@@ -207,7 +207,7 @@ public class SelectLessonForTray : TouchHandler {
 				
 					sprRenderer.sprite = Resources.Load<Sprite>("BikeBackGrounds/Selected");
 					
-					PersistanceControl.control.selectedCharacter = GetComponent<SelectLesson>().level;
+					PersistanceControl.control.selectedCharacter = GetComponent<SelectLessonForTray>().level;
 				}
 			}
 			else
@@ -215,13 +215,13 @@ public class SelectLessonForTray : TouchHandler {
 			
 				foreach(GameObject bike in purchaseableBikes)
 				{
-					if(bike.GetComponent<SelectLesson>().locked == false)
+					if(bike.GetComponent<SelectLessonForTray>().locked == false)
 					{
 						bike.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("BikeBackGrounds/Available");
 					}
 					
 					sprRenderer.sprite = Resources.Load<Sprite>("BikeBackGrounds/Selected");
-					PersistanceControl.control.selectedCharacter = GetComponent<SelectLesson>().level;
+					PersistanceControl.control.selectedCharacter = GetComponent<SelectLessonForTray>().level;
 				}	
 			}
 		}
