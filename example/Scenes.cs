@@ -7,7 +7,7 @@ using UnityEngine;
 public static class Scenes
 {
 	static readonly string[] riderNames = { "Anna", "Bert", "Carla", "Dario", "Eva", "Finn", "Greta", "Hugo", "Ida", "Jonas", "Karin", "Lars", "Mona", "Nils" };
-	public static readonly int[] bikePrices = { 0, 100, 300, 600, 1000 };
+	static readonly int[] bikePrices = { 0, 100, 300, 600, 1000 };
 
 	public static void Register()
 	{
