@@ -72,22 +72,17 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>Destroys a GameObject with its components and children, at once.</summary>
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject gameObject)
-            {
-                foreach (Transform child in gameObject.transform.children.ToArray())
-                    Destroy(child.gameObject);
-                gameObject.transform.parent = null;
-                foreach (Component component in gameObject.components)
-                    component.destroyed = true;
-                Host.objects.Remove(gameObject);
-            }
-            else if (obj is Component component)
-            {
-                component.gameObject.components.Remove(component);
-            }
-            obj.destroyed = true;
+            var gameObject = (GameObject)obj;
+            foreach (Transform child in gameObject.transform.children.ToArray())
+                Destroy(child.gameObject);
+            gameObject.transform.parent = null;
+            foreach (Component component in gameObject.components)
+                component.destroyed = true;
+            Host.objects.Remove(gameObject);
+            gameObject.destroyed = true;
         }
 
         /// <summary>Keeps the object (given a component, its GameObject) when another scene loads.</summary>
