@@ -57,13 +57,13 @@ public void OnTriggerEnter(Collider other){
 				PersistanceControl.control.money = money;
 				PersistanceControl.control.SaveData();
 			}
-			time = (float)Math.Round(time,2);
+			float finishTime = (float)Math.Round(time,2);
 			// Places 1 to 14 go in the first column, the rest in the second.
 			if(positionCounter<15){
-				teamsText = teamsText+positionCounter+". "+other.name+"     "+time+ "\n";
+				teamsText = teamsText+positionCounter+". "+other.name+"     "+finishTime+ "\n";
 				text.text = teamsText;
 			}else{
-				teamsText2 = teamsText2+positionCounter+". "+other.name+"     "+time+ "\n";
+				teamsText2 = teamsText2+positionCounter+". "+other.name+"     "+finishTime+ "\n";
 				text2.text = teamsText2;
 			}
 			positionCounter++;	
@@ -78,7 +78,6 @@ public void OnTriggerEnter(Collider other){
 	// Update is called once per frame
 	void Update () {
 		time += Time.deltaTime;
-		time= (float)Math.Round(time,2); 
 	
 	}
 	

@@ -24,9 +24,9 @@ public class SelectLessonForTray : TouchHandler {
 		mseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 		sprRenderer = GetComponent<SpriteRenderer>();
 		
-		// level is 1-based here. A zero entry unlocks the lesson; any other value leaves the
-		// inspector's locked setting as it is.
-		if(PersistanceControl.control.levelsLocked[level-1] == 0)
+		// level is 1-based here; level 0 (a button with no stage) has no entry. A zero entry unlocks
+		// the lesson; any other value leaves the inspector's locked setting as it is.
+		if(level != 0 && PersistanceControl.control.levelsLocked[level-1] == 0)
 		{
 			locked = false;
 		}

@@ -17,9 +17,8 @@ public class Timer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		time += Time.deltaTime;
-		// The rounded value is what accumulates next frame, and it shows as e.g. "Time: 12.35".
-		time = (float)Math.Round(time,2);
 		
-		text.text = ("Time: " + time);
+		// Only the shown value is rounded, e.g. "Time: 12.35"; the clock keeps every frame's time.
+		text.text = ("Time: " + (float)Math.Round(time,2));
 	}
 }

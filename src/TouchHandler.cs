@@ -49,7 +49,7 @@ public class TouchHandler : MonoBehaviour
 				SendMessage("TouchBegan");
 			}
 		}
-		else if(didMouseDown)
+		else if(didMouseDown && Input.GetMouseButtonUp(0))
 		{
 			didMouseDown = false;
 			SendMessage("TouchEnded");

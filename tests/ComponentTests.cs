@@ -49,6 +49,8 @@ public class ComponentTests : GameTest
 
 		receiver.messages.Clear();
 		Play("press 200 10", "press 20 20", "wait 1");
+		Assert.Equal(new[] { "TouchBegan" }, receiver.messages);
+		Play("release 20 20");
 		Assert.Equal(new[] { "TouchBegan", "TouchEnded" }, receiver.messages);
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -172,7 +173,7 @@ public class RaceTests : GameTest
 	{
 		Host.Boot("RaceScene");
 		Play("wait 60");
-		Assert.Equal("Time: 1.2", Text("Timer"));
+		Assert.Equal("Time: 1", Text("Timer"));
 		Assert.Equal("Meters left: 405", Text("MetersLeft"));
 		Player().speed = 100;
 		Play("wait 1");
@@ -182,14 +183,20 @@ public class RaceTests : GameTest
 	[Fact]
 	public void TheWinnerIsListedPaidAndUnlocksTheNextStageThenContinueGoesToTheMenu()
 	{
+		// The continue button, which has no stage, starts without an error.
+		TextWriter standardError = Console.Error;
+		StringWriter log = new StringWriter();
+		Console.SetError(log);
 		Host.Boot("RaceScene");
 		Play("wait 1");
+		Console.SetError(standardError);
+		Assert.DoesNotContain("Exception", log.ToString());
 		Assert.Equal(20 * 20, Find("FinishLine").transform.position.x);
 		for(int frame = 0; frame < 3000 && string.IsNullOrEmpty(Text("ScoresText")); frame++)
 		{
 			RideFrame(frame);
 		}
-		Assert.StartsWith("1. Player     ", Text("ScoresText"));
+		Assert.Equal("1. Player     " + (float)Math.Round(Time.time, 2) + "\n", Text("ScoresText"));
 		Assert.Equal(25, PersistanceControl.control.money);
 		Assert.Equal(0, PersistanceControl.control.levelsLocked[1]);
 		Assert.True(Find("WinMusic").GetComponent<AudioSource>().isPlaying);
