@@ -21,20 +21,20 @@ public class BoundaryScript : MonoBehaviour {
 
 
 
-    int[] heightsInStringArrayInt;
-    int[] lengthsInStringArrayInt;
+    int[] phaseHeights;
+    int[] phaseLengths;
 
 
 	// Use this for initialization
 	void Start () {
 
         // Stage numbers are 1-based; each stage has its own height and length list per phase.
-        heightsInStringArrayInt = PersistanceControl.control.levelHeightsJag[PersistanceControl.control.currentLevel - 1];
-        lengthsInStringArrayInt = PersistanceControl.control.levelLenghtsJag[PersistanceControl.control.currentLevel - 1];
+        phaseHeights = PersistanceControl.control.levelHeightsJag[PersistanceControl.control.currentLevel - 1];
+        phaseLengths = PersistanceControl.control.levelLenghtsJag[PersistanceControl.control.currentLevel - 1];
 
-        height = heightsInStringArrayInt[phase];
+        height = phaseHeights[phase];
         PersistanceControl.control.currentHeight = height;
-        length = lengthsInStringArrayInt[phase];
+        length = phaseLengths[phase];
 		
 		    
 	  
@@ -47,10 +47,10 @@ public class BoundaryScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(changingPhase){
-		rotatingObjects.transform.rotation = Quaternion.Lerp(rotatingObjects.transform.rotation, new Quaternion(rotatingObjects.transform.rotation.x,rotatingObjects.transform.rotation.y,level.GetComponent<Level>().height[heightsInStringArrayInt[phase]],rotatingObjects.transform.rotation.w), 0.02f);
+		rotatingObjects.transform.rotation = Quaternion.Lerp(rotatingObjects.transform.rotation, new Quaternion(rotatingObjects.transform.rotation.x,rotatingObjects.transform.rotation.y,level.GetComponent<Level>().height[phaseHeights[phase]],rotatingObjects.transform.rotation.w), 0.02f);
 			// The rotation's z is compared to a height index, not the target angle, so the lerp
 			// may keep running.
-			if(rotatingObjects.transform.rotation.z == heightsInStringArrayInt[phase]){
+			if(rotatingObjects.transform.rotation.z == phaseHeights[phase]){
 				changingPhase = false;
 			}		
 		}	
@@ -68,10 +68,10 @@ public class BoundaryScript : MonoBehaviour {
             {
 
                     phase++;
-                    height = heightsInStringArrayInt[phase];
+                    height = phaseHeights[phase];
                     // Shared so every rider reads the new slope.
                     PersistanceControl.control.currentHeight = height;
-                    length = lengthsInStringArrayInt[phase];
+                    length = phaseLengths[phase];
                     counter = 0;
 
                     if (!changingPhase)
@@ -95,9 +95,9 @@ public class BoundaryScript : MonoBehaviour {
                 if (phase != 19)
                 {
                     phase++;
-                    height = heightsInStringArrayInt[phase];
+                    height = phaseHeights[phase];
                     PersistanceControl.control.currentHeight = height;
-                    length = lengthsInStringArrayInt[phase];
+                    length = phaseLengths[phase];
                     counter = 0;
 
                     if (!changingPhase)
