@@ -40,13 +40,13 @@ public class BikeController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int height = PersistanceControl.control.currentLevel;
+        int level = PersistanceControl.control.currentLevel;
 
         // Stage number scales the skill bonus. Example: stage 10 adds 35/830, about 0.042, to
         // climbing and sprinting speed and 35/860 to downhill.
-        climbingSpeed = climbingSpeed + (((float)height + 25) / (830));
-        sprintingSpeed = sprintingSpeed + (((float)height + 25) / (830));
-        downhillSpeed = downhillSpeed + (((float)height + 25) / (860));
+        climbingSpeed = climbingSpeed + (((float)level + 25) / (830));
+        sprintingSpeed = sprintingSpeed + (((float)level + 25) / (830));
+        downhillSpeed = downhillSpeed + (((float)level + 25) / (860));
 
 
     }
