@@ -49,9 +49,9 @@ public class BikePlayer : MonoBehaviour
             bikersToSort.Add(biker);
         }
 
-        Component[] bikers2 = gameObject.GetComponentsInChildren<SpriteRenderer>();
+        Component[] renderers = gameObject.GetComponentsInChildren<SpriteRenderer>();
         // Relies on child order: the second SpriteRenderer found is the bike image.
-        bikers2[1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Bikes/Bike" + PersistanceControl.control.selectedCharacter);
+        renderers[1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>("Bikes/Bike" + PersistanceControl.control.selectedCharacter);
 
     }
 
@@ -260,68 +260,68 @@ public class BikePlayer : MonoBehaviour
                 {
                     // Child renderers 4 to 8 are the place badges 1 to 5; sixth and later show
                     // none.
-                    Component[] bikers2 = biker.GetComponentsInChildren<SpriteRenderer>();
-                    bikers2[4].GetComponent<SpriteRenderer>().enabled = true;
+                    Component[] renderers = biker.GetComponentsInChildren<SpriteRenderer>();
+                    renderers[4].GetComponent<SpriteRenderer>().enabled = true;
 
 
-                    bikers2[5].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[6].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[7].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[8].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[5].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[6].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[7].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[8].GetComponent<SpriteRenderer>().enabled = false;
                 }
                 else if (ranking == 2)
                 {
-                    Component[] bikers2 = biker.GetComponentsInChildren<SpriteRenderer>();
-                    bikers2[4].GetComponent<SpriteRenderer>().enabled = false;
+                    Component[] renderers = biker.GetComponentsInChildren<SpriteRenderer>();
+                    renderers[4].GetComponent<SpriteRenderer>().enabled = false;
 
-                    bikers2[5].GetComponent<SpriteRenderer>().enabled = true;
+                    renderers[5].GetComponent<SpriteRenderer>().enabled = true;
 
-                    bikers2[6].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[7].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[8].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[6].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[7].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[8].GetComponent<SpriteRenderer>().enabled = false;
                 }
                 else if (ranking == 3)
                 {
-                    Component[] bikers2 = biker.GetComponentsInChildren<SpriteRenderer>();
-                    bikers2[4].GetComponent<SpriteRenderer>().enabled = false;
+                    Component[] renderers = biker.GetComponentsInChildren<SpriteRenderer>();
+                    renderers[4].GetComponent<SpriteRenderer>().enabled = false;
 
-                    bikers2[5].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[5].GetComponent<SpriteRenderer>().enabled = false;
 
-                    bikers2[6].GetComponent<SpriteRenderer>().enabled = true;
-                    bikers2[7].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[8].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[6].GetComponent<SpriteRenderer>().enabled = true;
+                    renderers[7].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[8].GetComponent<SpriteRenderer>().enabled = false;
                 }
                 else if (ranking == 4)
                 {
-                    Component[] bikers2 = biker.GetComponentsInChildren<SpriteRenderer>();
-                    bikers2[4].GetComponent<SpriteRenderer>().enabled = false;
+                    Component[] renderers = biker.GetComponentsInChildren<SpriteRenderer>();
+                    renderers[4].GetComponent<SpriteRenderer>().enabled = false;
 
-                    bikers2[5].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[5].GetComponent<SpriteRenderer>().enabled = false;
 
-                    bikers2[6].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[7].GetComponent<SpriteRenderer>().enabled = true;
-                    bikers2[8].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[6].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[7].GetComponent<SpriteRenderer>().enabled = true;
+                    renderers[8].GetComponent<SpriteRenderer>().enabled = false;
 
                 }
                 else if (ranking == 5)
                 {
-                    Component[] bikers2 = biker.GetComponentsInChildren<SpriteRenderer>();
-                    bikers2[4].GetComponent<SpriteRenderer>().enabled = false;
+                    Component[] renderers = biker.GetComponentsInChildren<SpriteRenderer>();
+                    renderers[4].GetComponent<SpriteRenderer>().enabled = false;
 
-                    bikers2[5].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[5].GetComponent<SpriteRenderer>().enabled = false;
 
-                    bikers2[6].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[7].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[8].GetComponent<SpriteRenderer>().enabled = true;
+                    renderers[6].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[7].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[8].GetComponent<SpriteRenderer>().enabled = true;
                 }
                 else if (ranking >= 6)
                 {
-                    Component[] bikers2 = biker.GetComponentsInChildren<SpriteRenderer>();
-                    bikers2[4].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[5].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[6].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[7].GetComponent<SpriteRenderer>().enabled = false;
-                    bikers2[8].GetComponent<SpriteRenderer>().enabled = false;
+                    Component[] renderers = biker.GetComponentsInChildren<SpriteRenderer>();
+                    renderers[4].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[5].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[6].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[7].GetComponent<SpriteRenderer>().enabled = false;
+                    renderers[8].GetComponent<SpriteRenderer>().enabled = false;
                 }
 
 
