@@ -6,7 +6,7 @@ using UnityEngine;
 /// unit of the press.
 /// </summary>
 public class SelectLessonForTray : TouchHandler {
-	private Ray mseRay;
+	private Ray pressRay;
 	private bool pressed = false;
 	public string transitionToScene = "RaceScene";
 	public int level;
@@ -21,7 +21,7 @@ public class SelectLessonForTray : TouchHandler {
 	
 	void Start()
 	{
-		mseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+		pressRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 		sprRenderer = GetComponent<SpriteRenderer>();
 		
 		// level is 1-based here; level 0 (a button with no stage) has no entry. A zero entry unlocks
@@ -65,21 +65,21 @@ public class SelectLessonForTray : TouchHandler {
 	// Update is called once per frame
 	void Update () 
 	{
-		Debug.DrawRay(mseRay.origin, mseRay.direction, Color.green);
+		Debug.DrawRay(pressRay.origin, pressRay.direction, Color.green);
 		
 		if(!pressed)
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
 				// The press ray is kept so the release can be compared against it.
-				mseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+				pressRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 				Debug.Log("Pressed == false");
 				pressed = true;
 				RaycastHit hitPoint;
 				if(!buttonHit)
 				{
 					// Only this object's own collider is tested, up to 100 units away.
-					if(GetComponent<Collider>().Raycast(mseRay, out hitPoint, 100f))
+					if(GetComponent<Collider>().Raycast(pressRay, out hitPoint, 100f))
 					{
 						SpriteRenderer spri = GetComponent<SpriteRenderer>();
 						Debug.Log("You clicked a button named: "+spri.sprite.name);
@@ -105,63 +105,63 @@ public class SelectLessonForTray : TouchHandler {
 				{
 					
 					buttonHit = false;
-					Ray mseRay2 = Camera.main.ScreenPointToRay(Input.mousePosition);
+					Ray releaseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 					Debug.Log("MouseUp");
-					bool inBounds = false;
-	        		bool inBounds2 = false;
+					bool inBoundsX = false;
+	        		bool inBoundsY = false;
 	        		
 	        		// Both axes require an absolute press-to-release difference under 1. Example:
 	        		// press x 2.0 and release 2.8 passes, but 3.2 fails, so drags do not select.
-	        		if(mseRay.origin.x > mseRay2.origin.x)
+	        		if(pressRay.origin.x > releaseRay.origin.x)
 	        		{
-	        			if(mseRay.origin.x - mseRay2.origin.x < 1)
+	        			if(pressRay.origin.x - releaseRay.origin.x < 1)
 						{
-							if(mseRay.origin.x - mseRay2.origin.x > -1)
+							if(pressRay.origin.x - releaseRay.origin.x > -1)
 							{
-	        					Debug.Log("old x: " + mseRay.origin.x);
+	        					Debug.Log("old x: " + pressRay.origin.x);
 							Debug.Log("WTF x1");
-							Debug.Log("new x: " + mseRay2.origin.x);
-							Debug.Log(mseRay.origin.x - mseRay2.origin.x);
-							inBounds = true;
+							Debug.Log("new x: " + releaseRay.origin.x);
+							Debug.Log(pressRay.origin.x - releaseRay.origin.x);
+							inBoundsX = true;
 							}
 						}
 	        		}
 					else
 					{
-						Debug.Log("old x: " + mseRay.origin.x);
+						Debug.Log("old x: " + pressRay.origin.x);
 						Debug.Log("WTF x2");
-						Debug.Log("new x: " + mseRay2.origin.x);
-						if(mseRay2.origin.x - mseRay.origin.x < 1)
+						Debug.Log("new x: " + releaseRay.origin.x);
+						if(releaseRay.origin.x - pressRay.origin.x < 1)
 						{
-							if(mseRay2.origin.x - mseRay.origin.x > -1)
+							if(releaseRay.origin.x - pressRay.origin.x > -1)
 							{
-		        				Debug.Log(mseRay2.origin.x - mseRay.origin.x);
-								inBounds = true;
+		        				Debug.Log(releaseRay.origin.x - pressRay.origin.x);
+								inBoundsX = true;
 							}
 						}
 					}
 					
-					if(mseRay.origin.y > mseRay2.origin.y)
+					if(pressRay.origin.y > releaseRay.origin.y)
 						{
-							if(mseRay.origin.y - mseRay2.origin.y < 1)
+							if(pressRay.origin.y - releaseRay.origin.y < 1)
 							{
-								Debug.Log(mseRay.origin.y - mseRay2.origin.y);
-								inBounds2 = true;
+								Debug.Log(pressRay.origin.y - releaseRay.origin.y);
+								inBoundsY = true;
 							}
 						}
 						else
 						{
-							if(mseRay2.origin.y - mseRay.origin.y < 1)
+							if(releaseRay.origin.y - pressRay.origin.y < 1)
 							{
-								Debug.Log((mseRay.origin.y - mseRay2.origin.y));
-								inBounds2 = true;
+								Debug.Log((pressRay.origin.y - releaseRay.origin.y));
+								inBoundsY = true;
 						
 							}
 						}
 					
-					if(inBounds == true)
+					if(inBoundsX == true)
 					{
-						if(inBounds2 == true)
+						if(inBoundsY == true)
 						{
 							TouchEnded();
 							
