@@ -21,8 +21,8 @@ public class LevelController : MonoBehaviour {
         Sprite groundSprite = Resources.Load<Sprite>("Ground" + PersistanceControl.control.levelGrounds[PersistanceControl.control.currentLevel - 1]);
         change.sprite = groundSprite;
         change = mountainBottom.GetComponent<SpriteRenderer>();
-        Sprite groundSprite2 = Resources.Load<Sprite>("BottomGround" + PersistanceControl.control.levelGrounds[PersistanceControl.control.currentLevel - 1]);
-        change.sprite = groundSprite2;
+        Sprite bottomGroundSprite = Resources.Load<Sprite>("BottomGround" + PersistanceControl.control.levelGrounds[PersistanceControl.control.currentLevel - 1]);
+        change.sprite = bottomGroundSprite;
         change = skyObject.GetComponent<SpriteRenderer>();
         Sprite skySprite = Resources.Load<Sprite>("Sky" + PersistanceControl.control.levelSkys[PersistanceControl.control.currentLevel - 1]);
         change.sprite = skySprite;
