@@ -45,7 +45,7 @@ public static class Scenes
 		SytatiaTray stageTray = Make("StageTray", -6, 0.5f).AddComponent<SytatiaTray>();
 		stageTray.trayCollider = Box(Make("StageTrayCollider", -6, 0.5f, 1, stageTray.gameObject), 5, 80);
 		stageTray.trayCollider.AddComponent<LayeredButtonHandler>();
-		for(int n = 1; n <= 42; n++)
+		for(int n = 1; n <= PersistanceControl.control.levelLengths.Length; n++)
 		{
 			GameObject button = Box(Picture("Stage" + n, -6, 5 - 0.8f * (n - 1), stageTray.gameObject), 3, 0.7f);
 			SelectLessonForTray lesson = button.AddComponent<SelectLessonForTray>();
@@ -61,7 +61,7 @@ public static class Scenes
 		TrayBehavior bikeTray = Make("BikeTray", 3, -4).AddComponent<TrayBehavior>();
 		bikeTray.trayCollider = Box(Make("BikeTrayCollider", 3, -4, 1, bikeTray.gameObject), 10, 2.4f);
 		bikeTray.trayCollider.AddComponent<LayeredButtonHandler>();
-		for(int n = 1; n <= 5; n++)
+		for(int n = 1; n <= bikePrices.Length; n++)
 		{
 			GameObject button = Box(Picture("Bike" + n, -1.8f + 1.6f * n, -4, bikeTray.gameObject), 1.4f, 1.4f);
 			button.tag = "PurchaseableBike";
